@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class DetectEnemyCamera_script : MonoBehaviour
+{
+    public GameObject EnemyTracer;
+
+    public AudioSource Enemychasing;
+
+    private float maxDistance = 10f;
+    
+
+
+    /// <summary>
+    /// Casts forward from this object each physics step, reaching no further than maxDistance (10
+    /// units).
+    /// </summary>
+    private void FixedUpdate() {
+      
+        if (Physics.Raycast(transform.position, transform.forward, out RaycastHit hit, maxDistance))
+        {
+            // Only colliders tagged "Flesh" count. Any other hit, or no hit, leaves the alert
+            // untouched.
+            if (hit.collider.gameObject.CompareTag("Flesh"))
+            {
+                Deactivate();  
+            }
+        }
+        
+    }
+
+    /// <summary>
+    /// Turns the tracer on and restarts the chase audio on every frame the target stays in view.
+    /// </summary>
+    private void Deactivate() {
+        EnemyTracer.gameObject.SetActive(true);
+        Enemychasing.gameObject.GetComponent<AudioSource>().Play();
+
+    }
+
+}
