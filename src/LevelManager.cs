@@ -176,10 +176,10 @@ public class LevelManager : MonoBehaviour
 
 
 
-        // time is shown as minutes and seconds. For example, 125.4 shows as 2:5. Seconds are not
-        // zero-padded, and 59.6 rounds to "60".
+        // time is shown as minutes and whole, two-digit seconds. For example, 125.4 shows as 2:05
+        // and 59.6 as 0:59.
         string minutes = ((int)time / 60).ToString();
-        string seconds = (time % 60).ToString("f0");
+        string seconds = ((int)time % 60).ToString("00");
 
 
         EnemyKilled_PopUpText.text = "Kill +" +moneyGainedText;
