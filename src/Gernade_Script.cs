@@ -20,7 +20,7 @@ public class Gernade_Script : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-       
+        StartCoroutine(GetGernadeammo());
     }
 
     // Update is called once per frame
