@@ -153,9 +153,9 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             float length = (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y + direction.z * direction.z);
-            foreach (GameObject o in GameObject.all.Where(o => o.activeSelf && o.GetComponent<Collider>() != null))
+            foreach (Collider collider in GameObject.all.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider>()).Where(c => c != null))
             {
-                Vector3 p = o.transform.position;
+                Vector3 p = collider.transform.position;
                 float dx = p.x - origin.x, dy = p.y - origin.y, dz = p.z - origin.z;
                 float along = (dx * direction.x + dy * direction.y + dz * direction.z) / length;
                 float miss = dx * dx + dy * dy + dz * dz - along * along;
@@ -163,7 +163,7 @@ namespace UnityEngine
                 if (miss <= 0.25f && distance >= 0 && distance <= maxDistance)
                 {
                     maxDistance = distance;
-                    hitInfo.collider = o.GetComponent<Collider>();
+                    hitInfo.collider = collider;
                 }
             }
             return hitInfo.collider != null;
@@ -247,7 +247,8 @@ namespace UnityEngine
         /// </summary>
         public static void Run(float seconds)
         {
-            for (int frame = 0; frame < Math.Max(1, (int)Math.Round(seconds / frameTime)); frame++)
+            int frames = Math.Max(1, (int)Math.Round(seconds / frameTime));
+            for (int frame = 0; frame < frames; frame++)
             {
                 List<Coroutine> waiting = coroutines.ToList();
                 List<MonoBehaviour> behaviours = GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
