@@ -29,11 +29,15 @@ public class DetectEnemyCamera_script : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns the tracer on and restarts the chase audio on every frame the target stays in view.
+    /// Turns the tracer on and starts the chase audio unless it is already playing, so a target that
+    /// stays in view does not restart it every physics step.
     /// </summary>
     private void Deactivate() {
         EnemyTracer.gameObject.SetActive(true);
-        Enemychasing.gameObject.GetComponent<AudioSource>().Play();
+        if (!Enemychasing.gameObject.GetComponent<AudioSource>().isPlaying)
+        {
+            Enemychasing.gameObject.GetComponent<AudioSource>().Play();
+        }
 
     }
 

@@ -357,8 +357,10 @@ public class LevelManager : MonoBehaviour
 
     public void RetryButtonPressed()
     {
-        // The current scene is reloaded straight away; the money reset and save run in the same
-        // call.
+        // timeScale is reset first, otherwise retrying from a frozen screen reloads the scene
+        // frozen. The current scene is reloaded straight away; the money reset and save run in the
+        // same call.
+        Time.timeScale = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         Variables.playerMoneyGained = 0;
 

@@ -198,9 +198,11 @@ public class MissionExitTests
 
         Play.Load("Mission3");
         LevelManager before = Play.Get<LevelManager>("LevelManager");
+        Play.Press("PauseButtonClicked");
         Play.Press("RetryButtonPressed");
         Assert.NotSame(before, Play.Get<LevelManager>("LevelManager"));
         Assert.Equal("Mission3", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, Time.timeScale);
 
         PlayerPrefs.SetInt("Endcollider", 2);
         before = Play.Get<LevelManager>("LevelManager");
