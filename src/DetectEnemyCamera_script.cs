@@ -22,7 +22,7 @@ public class DetectEnemyCamera_script : MonoBehaviour
             // untouched.
             if (hit.collider.gameObject.CompareTag("Flesh"))
             {
-                Deactivate();  
+                Activate();  
             }
         }
         
@@ -32,7 +32,7 @@ public class DetectEnemyCamera_script : MonoBehaviour
     /// Turns the tracer on and starts the chase audio unless it is already playing, so a target that
     /// stays in view does not restart it every physics step.
     /// </summary>
-    private void Deactivate() {
+    private void Activate() {
         EnemyTracer.gameObject.SetActive(true);
         if (!Enemychasing.gameObject.GetComponent<AudioSource>().isPlaying)
         {
